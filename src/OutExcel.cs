@@ -200,7 +200,7 @@ namespace ZacCe
                 
 
                 //MassBalanceの導入
-                System.Data.DataTable massBalance = this.GetZacTable(targetDir + strCalcName + "\\MassBalance.out");
+                System.Data.DataTable massBalance = this.GetZacTable(targetDir + strCalcName + Path.DirectorySeparatorChar + "MassBalance.out");
                 ExcelWorksheet h_mb = ep.Workbook.Worksheets.Add("MassBalance");
                 h_mb.Cells["A1"].LoadFromDataTable(massBalance, true);
                 h_mb.Cells[1, 2, h_mb.Dimension.End.Row, h_mb.Dimension.End.Column-1].Style.Numberformat.Format = "0.00000E+###";

@@ -30,6 +30,8 @@ namespace ZacCe
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Application.ThreadException += Application_ThreadException;
+            AppDomain.CurrentDomain.UnhandledException += Application_UnhandledException;
             Application.Run(new SelectForm());
             
         }

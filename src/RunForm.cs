@@ -8,8 +8,6 @@ using System.Windows.Forms;
 
 using System.Runtime.CompilerServices;
 
-using ZacData;
-
 namespace ZacCe
 {
   public partial class RunForm : Form
@@ -21,7 +19,7 @@ namespace ZacCe
     #endregion
 
     #region フィールド
-    private ZacData.ZacData _zacDat;
+    private ZacData _zacDat;
     private int _nRun;
     private int _nStart;
     private Process _zacProcess;
@@ -34,7 +32,7 @@ namespace ZacCe
     {
       this.InitializeComponent();
 
-      this._zacDat = new ZacData.ZacData();
+      this._zacDat = new ZacData();
       this._zacDat.Load(this._zacDat.PathZacData);
       this._nRun = this._zacDat.ZacVarData.Count;
 
@@ -254,7 +252,7 @@ namespace ZacCe
 
       s.Append(this._zacDat.Comments.CommentOutDir);
       s.Append(runPath.ToString());
-      s.Append(@"\");
+      s.Append(Path.DirectorySeparatorChar);
       s.Append(Environment.NewLine);
 
       s.Append(this._zacDat.Comments.CommentTolerance);
@@ -273,7 +271,7 @@ namespace ZacCe
       {
         fileHist.Append(runDir);
         fileHist.Append((iRun-1).ToString("D4"));
-        fileHist.Append(@"\");
+        fileHist.Append(Path.DirectorySeparatorChar);
         fileHist.Append(HistZac);
         if (!this.MakeZacHistory(iRun, fileHist.ToString()))
         {
@@ -375,7 +373,7 @@ namespace ZacCe
       }
 
       // ファイルのパスと名前
-      string fileInp = this._zacDat.OutputDir + @"zac" + iRun.ToString("D4") + @"\" + InpZac;
+      string fileInp = this._zacDat.OutputDir + @"zac" + iRun.ToString("D4") + Path.DirectorySeparatorChar + InpZac;
 
       // オブジェクトを初期化してファイルに出力
       using (var sw = new StreamWriter(fileInp, false, Encoding.Default))
@@ -394,11 +392,11 @@ namespace ZacCe
     {
       // 前のRunのout形式結果ファイルを探す
       var dirZacRun = new StringBuilder(this._zacDat.OutputDir);
-      dirZacRun.Append(@"\");
+      dirZacRun.Append(Path.DirectorySeparatorChar);
       dirZacRun.Append(@"zac");
       dirZacRun.Append((iRun-1).ToString("D4"));
       var fileOut = new StringBuilder(dirZacRun.ToString());
-      fileOut.Append(@"\");
+      fileOut.Append(Path.DirectorySeparatorChar);
       fileOut.Append(@"zac");
       int iTime = this._zacDat.ZacVarData[iRun-2].ZacExVarData.ElapsedTime.Length;
       fileOut.Append(this._zacDat.ZacVarData[iRun-2].ZacExVarData.ElapsedTime[iTime-1].ToString(@"000000000.000"));
@@ -535,7 +533,7 @@ namespace ZacCe
       {
         indexColumn[iCol] = this._zacDat.ZacVarData[iRun-1].IndexLinkedColumn[iCol];
 
-        indexColumn[iCol] = -indexColumn[iCol];
+        indexColumn[iCol] = -indexColumn[iCol] - 1;
 
         for (int iVar = 0; iVar < nameVarZac.Length; iVar++)
         {
@@ -597,7 +595,7 @@ namespace ZacCe
         // 前のRunで計算されていなかった直列カラム
         else
         {
-          var jCol = -indexColumn[iCol];
+          var jCol = -indexColumn[iCol] - 1;
           nameVarHist[iCol] = this._zacDat.ColumnName[jCol];
           numColParHist[iCol] = this._zacDat.ZacFixData[jCol].NumberCollocationsCol;
           numColZoneHist[iCol] = this._zacDat.ZacFixData[jCol].NumberCollocationsPar;
@@ -721,9 +719,9 @@ namespace ZacCe
     private bool IsNormalEnd(int iRun)
     {
       var fileOut = new StringBuilder(this._zacDat.OutputDir);
-      fileOut.Append("\\zac");
+      fileOut.Append(Path.DirectorySeparatorChar + "zac");
       fileOut.Append(iRun.ToString("D4"));
-      fileOut.Append("\\zac.out");
+      fileOut.Append(Path.DirectorySeparatorChar + "zac.out");
 
       if (!File.Exists(fileOut.ToString()))
       {
@@ -763,9 +761,9 @@ namespace ZacCe
       aggMethod[1,1] = "aggMassBalance.out";
 
       string outputDir = this._zacDat.OutputDir;
-      if (!outputDir.EndsWith("\\"))
+      if (!outputDir.EndsWith(Path.DirectorySeparatorChar.ToString()))
       {
-        outputDir += "\\";
+        outputDir += Path.DirectorySeparatorChar;
       }
 
       for (int j = 0; j < numMethod; j++)
@@ -774,7 +772,7 @@ namespace ZacCe
         File.Delete(fileAgg);
 
         string column;
-        string initFile = outputDir + @"zac0001\" + aggMethod[j,0];
+        string initFile = outputDir + @"zac0001" + Path.DirectorySeparatorChar + aggMethod[j,0];
         using (StreamReader sr = new StreamReader(initFile, Encoding.Default))
         {
           column = sr.ReadLine();
@@ -790,7 +788,7 @@ namespace ZacCe
         for (int iRun=1; iRun<=this._nRun; iRun++)
         {
           List<string> tmpLines = new List<string>();
-          var fileTmp = outputDir + @"zac" + iRun.ToString("D4") + @"\" + aggMethod[j,0];
+          var fileTmp = outputDir + @"zac" + iRun.ToString("D4") + Path.DirectorySeparatorChar + aggMethod[j,0];
           using (StreamReader sr = new StreamReader(fileTmp,
                                                     System.Text.Encoding.Default))
           {

@@ -160,12 +160,12 @@ namespace ZacCe
                 tmpRead = getCommLine(sr, communication);
                 Comments.CommentOutDir = communication.ToString();
                 strTmp = tmpRead.Trim();
-                string[] chkPath = zacInputFile.Split('\\');
+                string[] chkPath = zacInputFile.Split(System.IO.Path.DirectorySeparatorChar);
                 chkPath[chkPath.Length - 1] = "out";
                 strTmp = "";
                 for (int i = 0; i < chkPath.Length; i++)
                 {
-                    strTmp += chkPath[i] + "\\";
+                    strTmp += chkPath[i] + System.IO.Path.DirectorySeparatorChar;
                 }
 
                 //3行目：絶対誤差，相対誤差
