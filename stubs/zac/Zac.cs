@@ -42,38 +42,43 @@ namespace Zac
             {
                 log.AppendLine("ZAC stand-in (plain model, not ZAC): " + args[0]);
                 // zac.inp の読込み
-                var tokens = new Queue<string>(File.ReadAllLines(args[0], Encoding.Default)
+                var lines = new Queue<string>(File.ReadAllLines(args[0], Encoding.Default)
                     .Where(l => l.Trim() != "" && !l.StartsWith("*")));
-                int numTimes = int.Parse(tokens.Dequeue().Trim(), Inv);
+                Func<string> next = () =>
+                {
+                    if (lines.Count == 0) throw new InvalidDataException("zac.inp が途中で終わっています。");
+                    return lines.Dequeue().Trim();
+                };
+                int numTimes = int.Parse(next(), Inv);
                 var times = new List<double>();
                 while (times.Count < numTimes)
                 {
-                    string[] pairs = Split(tokens.Dequeue(), ',');
+                    string[] pairs = Split(next(), ',');
                     for (int i = 0; i + 1 < pairs.Length && times.Count < numTimes; i += 2)
                     {
                         times.Add(double.Parse(pairs[i], Inv));
                     }
                 }
-                string outDir = tokens.Dequeue().Trim();
+                string outDir = next();
                 logDir = outDir;
-                tokens.Dequeue(); // 許容誤差（使わない）
-                string histFile = tokens.Dequeue().Trim();
-                double concInlet = double.Parse(tokens.Dequeue().Trim(), Inv);
-                int numColumns = int.Parse(tokens.Dequeue().Trim(), Inv);
+                next(); // 許容誤差（使わない）
+                string histFile = next();
+                double concInlet = double.Parse(next(), Inv);
+                int numColumns = int.Parse(next(), Inv);
                 var columns = new List<Column>();
                 for (int i = 0; i < numColumns; i++)
                 {
-                    var col = new Column { Name = tokens.Dequeue().Trim() };
-                    tokens.Dequeue(); // 初期値
-                    double[] v = Numbers(tokens.Dequeue());
+                    var col = new Column { Name = next() };
+                    next(); // 初期値
+                    double[] v = Numbers(next());
                     col.CollocationsCol = (int)v[0];
                     col.CollocationsPar = (int)v[1];
-                    col.Elements = int.Parse(tokens.Dequeue().Trim(), Inv);
-                    v = Numbers(tokens.Dequeue());
+                    col.Elements = int.Parse(next(), Inv);
+                    v = Numbers(next());
                     col.U = v[0]; col.L = v[1]; col.Eps = v[2]; col.Dz = v[3];
-                    v = Numbers(tokens.Dequeue());
+                    v = Numbers(next());
                     col.R = v[0]; col.EpsP = v[1]; col.Dp = v[2]; col.Kf = v[3];
-                    v = Numbers(tokens.Dequeue());
+                    v = Numbers(next());
                     col.A = v[0]; col.B = v[1]; col.Ma = v[2]; col.Mb = v[3]; col.Beta = v[4];
                     col.NumPts = col.Elements * (col.CollocationsCol + 1) + 1;
                     col.C = new double[col.NumPts];
