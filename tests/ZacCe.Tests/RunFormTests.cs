@@ -18,15 +18,22 @@ namespace ZacCe.Tests
             }
         }
 
+        /// <summary> Run1: KA-2, KA-3（120分）、Run2: KA-1, KA-2（60分）の条件を PathZacData に保存する </summary>
+        private static ZacData SaveTwoRuns(string dir)
+        {
+            ZacData zacDat = TestData.Load(dir);
+            zacDat.ZacVarData = new[] { TestData.Run(zacDat, 120, "KA-2", "KA-3"), TestData.Run(zacDat, 60, "KA-1", "KA-2") }.ToList();
+            zacDat.TempCsvFileName = Path.Combine(dir, "RunData.csv");
+            zacDat.Save(zacDat.PathZacData);
+            return zacDat;
+        }
+
         [Fact]
         public void Runs_write_their_input_into_run_folders_and_the_results_are_aggregated()
         {
             string dir = TestData.NewDir();
-            ZacData zacDat = TestData.Load(dir);
-            zacDat.ZacVarData = new[] { TestData.Run(zacDat, 120, "KA-2", "KA-3"), TestData.Run(zacDat, 60, "KA-1", "KA-2") }.ToList();
-            zacDat.TempCsvFileName = Path.Combine(dir, "RunData.csv");
+            ZacData zacDat = SaveTwoRuns(dir);
             CommonFunctions.create_csv_for_zac_objects(zacDat);
-            zacDat.Save(zacDat.PathZacData);
             string outDir = Path.Combine(dir, "out");
 
             using (var form = new RunForm(1))
@@ -65,10 +72,7 @@ namespace ZacCe.Tests
         public void A_column_at_index_0_new_to_the_run_starts_from_zero()
         {
             string dir = TestData.NewDir();
-            ZacData zacDat = TestData.Load(dir);
-            zacDat.ZacVarData = new[] { TestData.Run(zacDat, 120, "KA-2", "KA-3"), TestData.Run(zacDat, 60, "KA-1", "KA-2") }.ToList();
-            zacDat.TempCsvFileName = Path.Combine(dir, "RunData.csv");
-            zacDat.Save(zacDat.PathZacData);
+            SaveTwoRuns(dir);
 
             // 前のRunの最後の状態: KA-2 は 2.0、KA-3 は 3.0（21点、粒子内4節点）
             string run1 = Path.Combine(dir, "out", "zac0001");
