@@ -188,8 +188,7 @@ namespace Zac
                     {
                         double k = 15.0 * col.Dp / (col.R * col.R);
                         double r = col.U * h / col.Step;
-                        double dq0 = (col.Q[0] + k * h * col.Isotherm(col.C[0])) / (1 + k * h) - col.Q[0];
-                        col.Q[0] += dq0;
+                        col.Q[0] = (col.Q[0] + k * h * col.Isotherm(col.C[0])) / (1 + k * h);
                         col.C[0] = inlet;
                         for (int i = 1; i < col.NumPts; i++)
                         {
