@@ -52,7 +52,6 @@ namespace ZacCe
                 h_sheet.Cells[4, 1, 4, 1].Value = "ゼオライト真密度[g/ml]";
                 h_sheet.Cells[4, 2, 4, 2].Value = 2.659;
                 h_sheet.Column(1).AutoFit();
-                ep.Save();
                 //columns
                  
                 int i = 1; //start column
@@ -106,7 +105,6 @@ namespace ZacCe
 
 
                 }
-                ep.Save();
                 //CreateChart
                 ExcelWorksheet h_chart = ep.Workbook.Worksheets.Add("ColChart");
                 i = 1; //start row
@@ -122,7 +120,7 @@ namespace ZacCe
                     for (int k = 0; k < names.Length; k++)
                     {
                         //Create the chart
-                        ExcelScatterChart chart = h_chart.Drawings.AddChart("Column" + n.ToString() + k.ToString(), eChartType.XYScatterLines) as ExcelScatterChart;
+                        ExcelScatterChart chart = h_chart.Drawings.AddChart("Column" + n.ToString() + "_" + k.ToString(), eChartType.XYScatterLines) as ExcelScatterChart;
                         string addressX = h_sheet.Cells[startRow[k], firstY, startRow[k] + lenRows[k]-1, firstY].FullAddressAbsolute;
 
                         
@@ -156,7 +154,6 @@ namespace ZacCe
                         chart.YAxis.MinValue = 0;
                         shiftChart += 7;
                     }
-                    ep.Save();
                  
 
                     //Sorption wave
@@ -166,7 +163,7 @@ namespace ZacCe
                     for (int k = 0; k < names.Length; k++)
                     {
                         //Create the chart
-                        ExcelScatterChart chart = h_chart.Drawings.AddChart("Sorption" + n.ToString() + k.ToString(), eChartType.XYScatterLines)
+                        ExcelScatterChart chart = h_chart.Drawings.AddChart("Sorption" + n.ToString() + "_" + k.ToString(), eChartType.XYScatterLines)
                             as ExcelScatterChart;
                         string addressX = h_sheet.Cells[startRow[k], firstY, startRow[k] + lenRows[k] - 1, firstY].FullAddressAbsolute;
                         string addressYs = h_sheet.Cells[startRow[k], firstY + 4, startRow[k] + lenRows[k] - 1, firstY + 4].FullAddressAbsolute;
@@ -190,7 +187,6 @@ namespace ZacCe
                         chart.YAxis.MinValue = 0;
                         shiftChart2 += 7;
                     }
-                    ep.Save();
 
                     //update chart start line;
                     i += 17;

@@ -72,7 +72,7 @@ namespace ZacCe
         // zac起動
         var psi = new ProcessStartInfo();
         psi.FileName = "zac.exe";
-        psi.Arguments = fileInp;
+        psi.Arguments = "\"" + fileInp + "\"";
         if (this.chkDispConsole.Checked)
         {
           psi.CreateNoWindow = true;
@@ -192,9 +192,17 @@ namespace ZacCe
       MessageBox.Show(@"計算の実行が中止されました。", @"計算実行の中止",
         MessageBoxButtons.OK, MessageBoxIcon.Error);
 
-      if (this._zacProcess != null)
+      Process zacProcess = this._zacProcess;
+      if (zacProcess != null)
       {
-        this._zacProcess.Kill();
+        try
+        {
+          zacProcess.Kill();
+        }
+        catch (InvalidOperationException)
+        {
+          // 既に終了した、または破棄されたプロセス
+        }
       }
     }
 

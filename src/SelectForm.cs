@@ -167,78 +167,86 @@ namespace ZacCe
 			Dictionary<string, ZacFix> nameIndex = CommonFunctions.get_dictinary_for_columns(_zacDat.ColumnName , _zacDat.ZacFixData);
 
 			List<ZacVar> listZacVar = new List<ZacVar>();
-			foreach (string[] items in exchange)
+			try
 			{
-				ZacVar tmp = new ZacVar();
-				int i = 0;
-				while (i < items.Length)
+				foreach (string[] items in exchange)
 				{
-					// 開始日時
-					DateTime dtStart = DateTime.Parse(items[i]);
-					//終了日時
-					DateTime dtEnd = DateTime.Parse(items[++i]);
-
-					tmp.ZacExVarData.DateTimeRunStart = dtStart.ToString(CommonConstants.DATE_TIME_FORMAT);
-					tmp.ZacExVarData.DateTimeRunEnd = dtEnd.ToString(CommonConstants.DATE_TIME_FORMAT);
-
-					// 通水速度
-					tmp.ZacExVarData.FlowVelocity = double.Parse(items[++i]);
-					// 流入濃度
-					tmp.ZacExVarData.ConcInlet = _zacDat.Convert_ppm2mgPml(double.Parse(items[++i]));
-					// 塩化物イオン濃度
-					tmp.ZacExVarData.ConcCl = double.Parse(items[++i]);
-					tmp.ZacExVarData.HistoryFile = "dummy";
-					tmp.ZacExVarData.OutputTimeStep = _zacDat.ZacVarData[0].ZacExVarData.OutputTimeStep;
-
-					int lineCol = items.Length - i - 1;
-					tmp.NameLinkedColumn = new String[lineCol];
-					tmp.IndexLinkedColumn = new int[lineCol];
-					tmp.NumberLinkedColumns = lineCol;
-					i++;
-
-					int j = 0;
+					ZacVar tmp = new ZacVar();
+					int i = 0;
 					while (i < items.Length)
 					{
-						tmp.NameLinkedColumn[j] = items[i];
-						if (columnName2Indextbl.ContainsKey(tmp.NameLinkedColumn[j]))
-						{
-							tmp.IndexLinkedColumn[j] = columnName2Indextbl[tmp.NameLinkedColumn[j]];
-						}
-						else
-						{
-							MessageBox.Show("カラム名 : " + tmp.NameLinkedColumn[j] + " が入力ファイルに見つかりませんでした。\n入力ファイルおよびカラム交換ファイルを見直してください。"
-								, "Fatal Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-							return;
-						}
+						// 開始日時
+						DateTime dtStart = DateTime.Parse(items[i]);
+						//終了日時
+						DateTime dtEnd = DateTime.Parse(items[++i]);
 
+						tmp.ZacExVarData.DateTimeRunStart = dtStart.ToString(CommonConstants.DATE_TIME_FORMAT);
+						tmp.ZacExVarData.DateTimeRunEnd = dtEnd.ToString(CommonConstants.DATE_TIME_FORMAT);
+
+						// 通水速度
+						tmp.ZacExVarData.FlowVelocity = double.Parse(items[++i]);
+						// 流入濃度
+						tmp.ZacExVarData.ConcInlet = _zacDat.Convert_ppm2mgPml(double.Parse(items[++i]));
+						// 塩化物イオン濃度
+						tmp.ZacExVarData.ConcCl = double.Parse(items[++i]);
+						tmp.ZacExVarData.HistoryFile = "dummy";
+						tmp.ZacExVarData.OutputTimeStep = _zacDat.ZacVarData[0].ZacExVarData.OutputTimeStep;
+
+						int lineCol = items.Length - i - 1;
+						tmp.NameLinkedColumn = new String[lineCol];
+						tmp.IndexLinkedColumn = new int[lineCol];
+						tmp.NumberLinkedColumns = lineCol;
 						i++;
-						j++;
-					}
-					TimeSpan ts = dtEnd - dtStart;
-					if (ts.TotalMinutes <= 0.0)
-					{
-						throw new Exception("カラム交換ファイルの開始日時<終了日時になっていません。");
-					}
 
-					double columnVolume = ts.TotalMinutes / (double)(_zacDat.ZacVarData[0].ZacExVarData.OutputTimeStep);
+						int j = 0;
+						while (i < items.Length)
+						{
+							tmp.NameLinkedColumn[j] = items[i];
+							if (columnName2Indextbl.ContainsKey(tmp.NameLinkedColumn[j]))
+							{
+								tmp.IndexLinkedColumn[j] = columnName2Indextbl[tmp.NameLinkedColumn[j]];
+							}
+							else
+							{
+								MessageBox.Show("カラム名 : " + tmp.NameLinkedColumn[j] + " が入力ファイルに見つかりませんでした。\n入力ファイルおよびカラム交換ファイルを見直してください。"
+									, "Fatal Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+								return;
+							}
 
-					tmp.ZacExVarData.ElapsedTime = _zacDat.ElapsedTime(ts, columnVolume);
-					tmp.ZacExVarData.ChkElapsedTime = new bool[tmp.ZacExVarData.ElapsedTime.Length];
-					tmp.ZacExVarData.FlagOut = new int[tmp.ZacExVarData.ElapsedTime.Length];
-					for (int j2 = 0; j2 < tmp.ZacExVarData.ElapsedTime.Length; j2++)
-					{
-						tmp.ZacExVarData.ChkElapsedTime[j2] = true;
-						tmp.ZacExVarData.FlagOut[j2] = 1;
-					}
+							i++;
+							j++;
+						}
+						TimeSpan ts = dtEnd - dtStart;
+						if (ts.TotalMinutes <= 0.0)
+						{
+							throw new Exception("カラム交換ファイルの開始日時<終了日時になっていません。");
+						}
 
-					tmp.ZacInVarData = new ZacInVar[tmp.NumberLinkedColumns];
-					for (int j2 = 0; j2 < tmp.ZacInVarData.Length; j2++)
-					{
-						tmp.ZacInVarData[j2] = new ZacInVar();
-						CommonFunctions.copy_from_zac_fix_to_ZacInVarData(nameIndex[tmp.NameLinkedColumn[j2]], tmp.ZacInVarData[j2]);
+						double columnVolume = ts.TotalMinutes / (double)(_zacDat.ZacVarData[0].ZacExVarData.OutputTimeStep);
+
+						tmp.ZacExVarData.ElapsedTime = _zacDat.ElapsedTime(ts, columnVolume);
+						tmp.ZacExVarData.ChkElapsedTime = new bool[tmp.ZacExVarData.ElapsedTime.Length];
+						tmp.ZacExVarData.FlagOut = new int[tmp.ZacExVarData.ElapsedTime.Length];
+						for (int j2 = 0; j2 < tmp.ZacExVarData.ElapsedTime.Length; j2++)
+						{
+							tmp.ZacExVarData.ChkElapsedTime[j2] = true;
+							tmp.ZacExVarData.FlagOut[j2] = 1;
+						}
+
+						tmp.ZacInVarData = new ZacInVar[tmp.NumberLinkedColumns];
+						for (int j2 = 0; j2 < tmp.ZacInVarData.Length; j2++)
+						{
+							tmp.ZacInVarData[j2] = new ZacInVar();
+							CommonFunctions.copy_from_zac_fix_to_ZacInVarData(nameIndex[tmp.NameLinkedColumn[j2]], tmp.ZacInVarData[j2]);
+						}
 					}
+					listZacVar.Add(tmp);
 				}
-				listZacVar.Add(tmp);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message, "カラム交換ファイルのエラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
 			}
 			_zacDat.ZacVarData = listZacVar;
 		}

@@ -107,6 +107,10 @@ namespace ZacCe
             string[] tmpZacData;
             int[] tmpNumCocColData, tmpNumCocParData, tmpNumElmColData;
 
+            //出力時間と出力フラグ
+            double[] tmpTimeList;
+            int[] tmpFlagOutList;
+
             //入力ファイルのデータを基に各Zacデータをセットする
             using (System.IO.StreamReader sr = new System.IO.StreamReader(zacInputFile, System.Text.Encoding.Default))
             {
@@ -124,8 +128,8 @@ namespace ZacCe
                 //追加
                 //-------------------------------
                 _numData = int.Parse(tmpRead.Trim());
-                tmpInitValList = new double[_numData];
-                tmpNumElmColData = new int[_numData];
+                tmpTimeList = new double[_numData];
+                tmpFlagOutList = new int[_numData];
 
                 int nIndex = 0;
                 string[] tmpNumData;
@@ -142,8 +146,8 @@ namespace ZacCe
                         {
                             break;
                         }
-                        tmpInitValList[nIndex] = double.Parse(tmpNumData[i].Trim());
-                        tmpNumElmColData[nIndex] = int.Parse(tmpNumData[i + 1].Trim());
+                        tmpTimeList[nIndex] = double.Parse(tmpNumData[i].Trim());
+                        tmpFlagOutList[nIndex] = int.Parse(tmpNumData[i + 1].Trim());
                         nIndex++;
                         if (nIndex == _numData)
                         {
@@ -303,11 +307,15 @@ namespace ZacCe
                 zacVar.ZacExVarData = new ZacExVar();
                 DateTime tmpDateTime = DateTime.Now;
                 zacVar.ZacExVarData.DateTimeRunStart = tmpDateTime.ToString(CommonConstants.DATE_TIME_FORMAT);
-                zacVar.ZacExVarData.DateTimeRunEnd = tmpDateTime.AddHours(1).ToString(CommonConstants.DATE_TIME_FORMAT);
+                zacVar.ZacExVarData.DateTimeRunEnd = tmpDateTime.AddMinutes(tmpTimeList[_numData - 1]).ToString(CommonConstants.DATE_TIME_FORMAT);
                 zacVar.ZacExVarData.OutputTimeStep = _numData;
-                zacVar.ZacExVarData.ElapsedTime = new double[] { 60 };
-                zacVar.ZacExVarData.ChkElapsedTime = new bool[] { true };
-                zacVar.ZacExVarData.FlagOut = new int[] { 1 };
+                zacVar.ZacExVarData.ElapsedTime = tmpTimeList;
+                zacVar.ZacExVarData.ChkElapsedTime = new bool[_numData];
+                for (int i = 0; i < _numData; i++)
+                {
+                    zacVar.ZacExVarData.ChkElapsedTime[i] = true;
+                }
+                zacVar.ZacExVarData.FlagOut = tmpFlagOutList;
                 zacVar.ZacExVarData.HistoryFile = "dummy";
                 zacVar.ZacExVarData.ConcInlet = tmpConcInlet;
                 zacVar.ZacExVarData.FlowVelocity = tmpFlowVelocityList[0];

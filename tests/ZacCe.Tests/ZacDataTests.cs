@@ -25,6 +25,11 @@ namespace ZacCe.Tests
             ZacVar run = Assert.Single(zacDat.ZacVarData);
             Assert.Equal(zacDat.ColumnName, run.NameLinkedColumn);
             Assert.Equal(6, run.ZacExVarData.OutputTimeStep);
+            // 出力時間と出力フラグは入力ファイルのもの、Runの長さは最後の出力時間
+            Assert.Equal(new[] { 240.0, 480.0, 720.0, 960.0, 1200.0, 1440.0 }, run.ZacExVarData.ElapsedTime);
+            Assert.Equal(new[] { 1, 1, 1, 1, 1, 1 }, run.ZacExVarData.FlagOut);
+            Assert.All(run.ZacExVarData.ChkElapsedTime, Assert.True);
+            Assert.Equal(1440.0, (DateTime.Parse(run.ZacExVarData.DateTimeRunEnd) - DateTime.Parse(run.ZacExVarData.DateTimeRunStart)).TotalMinutes);
             Assert.Equal(0.001, run.ZacExVarData.ConcInlet);
             Assert.Equal(50.0, run.ZacExVarData.FlowVelocity);
         }
