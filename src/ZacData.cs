@@ -96,7 +96,7 @@ namespace ZacCe
             this.Comments = new ZacInputComments();
 
             //データ数
-            int _numData, _numResultCol;
+            int numData, numResultCol;
 
             
             double[] tmpInitValList, tmpLenColList, tmpFlowVelocityList, tmpPorosityColList, tmpPorosityParList, tmpRadiusParList, tmpDiffCol, tmpDiffPar, tmpFilmTransfer, tmpHybridA, tmpHybridB, tmpHybridMa, tmpHybridMb, tmpHybridBeta;
@@ -104,7 +104,7 @@ namespace ZacCe
 
             double tmpRelDaeErr, tmpAbsDaeErr, tmpConcInlet;
 
-            string[] tmpZacData;
+            string[] tmpColumnName;
             int[] tmpNumCocColData, tmpNumCocParData, tmpNumElmColData;
 
             //出力時間と出力フラグ
@@ -118,18 +118,18 @@ namespace ZacCe
                 string tmpRead = null;
 
                 //コメント
-                System.Text.StringBuilder communication = new System.Text.StringBuilder();
+                System.Text.StringBuilder comment = new System.Text.StringBuilder();
 
                 //1行目：データ数
-                tmpRead = getCommLine(sr, communication);
+                tmpRead = getCommLine(sr, comment);
                 //コメント記録
-                Comments.CommentTime = communication.ToString();
+                Comments.CommentTime = comment.ToString();
 
                 //追加
                 //-------------------------------
-                _numData = int.Parse(tmpRead.Trim());
-                tmpTimeList = new double[_numData];
-                tmpFlagOutList = new int[_numData];
+                numData = int.Parse(tmpRead.Trim());
+                tmpTimeList = new double[numData];
+                tmpFlagOutList = new int[numData];
 
                 int nIndex = 0;
                 string[] tmpNumData;
@@ -138,7 +138,7 @@ namespace ZacCe
                 {
 
                     //時間
-                    tmpRead = getCommLine(sr, communication);
+                    tmpRead = getCommLine(sr, comment);
                     tmpNumData = tmpRead.Split(',');
                     for (int i = 0; i < tmpNumData.Length; i += 2)
                     {
@@ -149,20 +149,20 @@ namespace ZacCe
                         tmpTimeList[nIndex] = double.Parse(tmpNumData[i].Trim());
                         tmpFlagOutList[nIndex] = int.Parse(tmpNumData[i + 1].Trim());
                         nIndex++;
-                        if (nIndex == _numData)
+                        if (nIndex == numData)
                         {
                             break;
                         }
                     }
-                } while (nIndex != _numData);
+                } while (nIndex != numData);
 
                 //--------------------------------
                 //追加ここまで
 
 
                 //2行目：結果ファイルの格納場所
-                tmpRead = getCommLine(sr, communication);
-                Comments.CommentOutDir = communication.ToString();
+                tmpRead = getCommLine(sr, comment);
+                Comments.CommentOutDir = comment.ToString();
                 strTmp = tmpRead.Trim();
                 string[] chkPath = zacInputFile.Split(System.IO.Path.DirectorySeparatorChar);
                 chkPath[chkPath.Length - 1] = "out";
@@ -173,69 +173,69 @@ namespace ZacCe
                 }
 
                 //3行目：絶対誤差，相対誤差
-                tmpRead = getCommLine(sr, communication);
-                Comments.CommentTolerance = communication.ToString();
+                tmpRead = getCommLine(sr, comment);
+                Comments.CommentTolerance = comment.ToString();
                 string[] tmpData = tmpRead.Split(',');
                 tmpAbsDaeErr = System.Double.Parse(tmpData[0].Trim());
                 tmpRelDaeErr = System.Double.Parse(tmpData[1].Trim());
 
                 //4行目：号のタイトル＆内容
-                tmpRead = getCommLine(sr, communication);
-                Comments.CommentHistory = communication.ToString();
+                tmpRead = getCommLine(sr, comment);
+                Comments.CommentHistory = comment.ToString();
                 tmpRead = tmpRead.Trim();
 
                 //5行目：入口濃度
-                tmpRead = getCommLine(sr, communication);
-                Comments.CommentChromatography = communication.ToString();
+                tmpRead = getCommLine(sr, comment);
+                Comments.CommentChromatography = comment.ToString();
                 tmpConcInlet = double.Parse(tmpRead.Trim());
 
                 //6行目：結果カラム数
-                tmpRead = getCommLine(sr, communication);
-                _numResultCol = int.Parse(tmpRead.Trim());
+                tmpRead = getCommLine(sr, comment);
+                numResultCol = int.Parse(tmpRead.Trim());
 
-                tmpZacData = new string[_numResultCol];
-                tmpInitValList = new double[_numResultCol];
-                tmpNumCocColData = new int[_numResultCol];
-                tmpNumCocParData = new int[_numResultCol];
-                tmpNumElmColData = new int[_numResultCol];
-                tmpLenColList = new double[_numResultCol];
-                tmpPorosityColList = new double[_numResultCol];
-                tmpFlowVelocityList = new double[_numResultCol];
-                tmpRadiusParList = new double[_numResultCol];
-                tmpPorosityParList = new double[_numResultCol];
-                tmpDiffCol = new double[_numResultCol];
-                tmpDiffPar = new double[_numResultCol];
-                tmpFilmTransfer = new double[_numResultCol];
-                tmpHybridA = new double[_numResultCol];
-                tmpHybridB = new double[_numResultCol];
-                tmpHybridMa = new double[_numResultCol];
-                tmpHybridMb = new double[_numResultCol];
-                tmpHybridBeta = new double[_numResultCol];
+                tmpColumnName = new string[numResultCol];
+                tmpInitValList = new double[numResultCol];
+                tmpNumCocColData = new int[numResultCol];
+                tmpNumCocParData = new int[numResultCol];
+                tmpNumElmColData = new int[numResultCol];
+                tmpLenColList = new double[numResultCol];
+                tmpPorosityColList = new double[numResultCol];
+                tmpFlowVelocityList = new double[numResultCol];
+                tmpRadiusParList = new double[numResultCol];
+                tmpPorosityParList = new double[numResultCol];
+                tmpDiffCol = new double[numResultCol];
+                tmpDiffPar = new double[numResultCol];
+                tmpFilmTransfer = new double[numResultCol];
+                tmpHybridA = new double[numResultCol];
+                tmpHybridB = new double[numResultCol];
+                tmpHybridMa = new double[numResultCol];
+                tmpHybridMb = new double[numResultCol];
+                tmpHybridBeta = new double[numResultCol];
 
 
-                for (int i = 0; i < _numResultCol; i++)
+                for (int i = 0; i < numResultCol; i++)
                 {
                     //カラム名
-                    tmpRead = getCommLine(sr, communication);
-                    tmpZacData[i] = tmpRead.Trim();
+                    tmpRead = getCommLine(sr, comment);
+                    tmpColumnName[i] = tmpRead.Trim();
 
                     //初期値
-                    tmpRead = getCommLine(sr, communication);
+                    tmpRead = getCommLine(sr, comment);
                     tmpInitValList[i] = double.Parse(tmpRead.Trim());
 
                     //各配置点、元素数
-                    tmpRead = getCommLine(sr, communication);
+                    tmpRead = getCommLine(sr, comment);
                     tmpData = tmpRead.Split(',');
                     tmpNumCocColData[i] = int.Parse(tmpData[0].Trim());
                     tmpNumCocParData[i] = int.Parse(tmpData[1].Trim());
 
                     //元素数
 
-                    tmpRead = getCommLine(sr, communication);
+                    tmpRead = getCommLine(sr, comment);
                     tmpNumElmColData[i] = int.Parse(tmpRead.Trim());
 
                     //平均線流速，カラムの全長，空隙率，液相軸方向拡散係数
-                    tmpRead = getCommLine(sr, communication);
+                    tmpRead = getCommLine(sr, comment);
                     tmpData = tmpRead.Split(',');
                     tmpFlowVelocityList[i] = double.Parse(tmpData[0].Trim());
                     tmpLenColList[i] = double.Parse(tmpData[1].Trim());
@@ -243,7 +243,7 @@ namespace ZacCe
                     tmpDiffCol[i] = double.Parse(tmpData[3].Trim());
 
                     //粒子半径，粒子間空隙率，粒子拡散係数，物質移動係数
-                    tmpRead = getCommLine(sr, communication);
+                    tmpRead = getCommLine(sr, comment);
                     tmpData = tmpRead.Split(',');
                     tmpRadiusParList[i] = double.Parse(tmpData[0].Trim());
                     tmpPorosityParList[i] = double.Parse(tmpData[1].Trim());
@@ -251,7 +251,7 @@ namespace ZacCe
                     tmpFilmTransfer[i]= double.Parse(tmpData[3].Trim());
 
                     //HYBRID
-                    tmpRead = getCommLine(sr, communication);
+                    tmpRead = getCommLine(sr, comment);
                     tmpData = tmpRead.Split(',');
                     tmpHybridA[i] = double.Parse(tmpData[0].Trim());
                     tmpHybridB[i] = double.Parse(tmpData[1].Trim());
@@ -263,14 +263,14 @@ namespace ZacCe
             }
 
             //データのセット
-            this.ColumnName = tmpZacData;
+            this.ColumnName = tmpColumnName;
             this.OutputDir = strTmp;
             this.AbsToleranceDae = tmpAbsDaeErr;
             this.RelToleranceDae = tmpRelDaeErr;
 
             //一定データ
-            this.ZacFixData = new ZacFix[_numResultCol];
-            for (int i = 0; i < _numResultCol; i++)
+            this.ZacFixData = new ZacFix[numResultCol];
+            for (int i = 0; i < numResultCol; i++)
             {
                 this.ZacFixData[i] = new ZacFix();
                 this.ZacFixData[i].NumberCollocationsCol = tmpNumCocColData[i];
@@ -307,11 +307,11 @@ namespace ZacCe
                 zacVar.ZacExVarData = new ZacExVar();
                 DateTime tmpDateTime = DateTime.Now;
                 zacVar.ZacExVarData.DateTimeRunStart = tmpDateTime.ToString(CommonConstants.DATE_TIME_FORMAT);
-                zacVar.ZacExVarData.DateTimeRunEnd = tmpDateTime.AddMinutes(tmpTimeList[_numData - 1]).ToString(CommonConstants.DATE_TIME_FORMAT);
-                zacVar.ZacExVarData.OutputTimeStep = _numData;
+                zacVar.ZacExVarData.DateTimeRunEnd = tmpDateTime.AddMinutes(tmpTimeList[numData - 1]).ToString(CommonConstants.DATE_TIME_FORMAT);
+                zacVar.ZacExVarData.OutputTimeStep = numData;
                 zacVar.ZacExVarData.ElapsedTime = tmpTimeList;
-                zacVar.ZacExVarData.ChkElapsedTime = new bool[_numData];
-                for (int i = 0; i < _numData; i++)
+                zacVar.ZacExVarData.ChkElapsedTime = new bool[numData];
+                for (int i = 0; i < numData; i++)
                 {
                     zacVar.ZacExVarData.ChkElapsedTime[i] = true;
                 }
@@ -323,13 +323,13 @@ namespace ZacCe
                 zacVar.ZacExVarData.ConcCl = 1.0;
 
                 //直列した際のカラム数、最大４
-                if (_numResultCol >= 4)
+                if (numResultCol >= 4)
                 {
                     zacVar.NumberLinkedColumns = 4;
                 }
                 else
                 {
-                    zacVar.NumberLinkedColumns = _numResultCol;
+                    zacVar.NumberLinkedColumns = numResultCol;
                 }
 
                 //直列する結果カラム
@@ -397,22 +397,22 @@ namespace ZacCe
             using (System.IO.FileStream fs = new System.IO.FileStream(fileZacData, System.IO.FileMode.Open, System.IO.FileAccess.Read))
             {
                 var serializer = new System.Xml.Serialization.XmlSerializer(typeof(ZacData));
-                var var = (ZacData)serializer.Deserialize(fs);
+                var loaded = (ZacData)serializer.Deserialize(fs);
 
-                if (var.TempCsvFileName == null)
+                if (loaded.TempCsvFileName == null)
                 {
                     throw new Exception("古いバージョンのXMLファイルです。");
                 }
 
-                this.ColumnName = var.ColumnName;
-                this.OutputDir = var.OutputDir;
-                this.CommentFromTheUser = var.CommentFromTheUser;
-                this.AbsToleranceDae = var.AbsToleranceDae;
-                this.RelToleranceDae = var.RelToleranceDae;
-                this.TempCsvFileName = var.TempCsvFileName;
-                this.ZacFixData = var.ZacFixData;
-                this.ZacVarData = var.ZacVarData;
-                this.Comments = var.Comments;
+                this.ColumnName = loaded.ColumnName;
+                this.OutputDir = loaded.OutputDir;
+                this.CommentFromTheUser = loaded.CommentFromTheUser;
+                this.AbsToleranceDae = loaded.AbsToleranceDae;
+                this.RelToleranceDae = loaded.RelToleranceDae;
+                this.TempCsvFileName = loaded.TempCsvFileName;
+                this.ZacFixData = loaded.ZacFixData;
+                this.ZacVarData = loaded.ZacVarData;
+                this.Comments = loaded.Comments;
             }
         }
 
@@ -572,43 +572,43 @@ namespace ZacCe
         /// <summary>
         /// このオブジェクトの設定データを作成する
         /// </summary>
-        /// <param name="_zacDat"></param>
-        public ZacVar(ZacVar _zacDat)
+        /// <param name="source"></param>
+        public ZacVar(ZacVar source)
         {
             //結合するカラム数
-            this.NumberLinkedColumns = _zacDat.NumberLinkedColumns;
+            this.NumberLinkedColumns = source.NumberLinkedColumns;
 
             //直列するカラム名
             this.NameLinkedColumn = new string[NumberLinkedColumns];
-            Array.Copy(_zacDat.NameLinkedColumn, this.NameLinkedColumn, NumberLinkedColumns);
+            Array.Copy(source.NameLinkedColumn, this.NameLinkedColumn, NumberLinkedColumns);
             //カラムの順番、オブジェクト#を指定する
             this.IndexLinkedColumn = new int[NumberLinkedColumns];
-            Array.Copy(_zacDat.IndexLinkedColumn, this.IndexLinkedColumn, NumberLinkedColumns);
+            Array.Copy(source.IndexLinkedColumn, this.IndexLinkedColumn, NumberLinkedColumns);
 
             //実行条件格納
             this.ZacExVarData = new ZacExVar();
-            this.ZacExVarData.DateTimeRunStart = _zacDat.ZacExVarData.DateTimeRunStart;
-            this.ZacExVarData.DateTimeRunEnd = _zacDat.ZacExVarData.DateTimeRunEnd;
-            this.ZacExVarData.OutputTimeStep = _zacDat.ZacExVarData.OutputTimeStep;
+            this.ZacExVarData.DateTimeRunStart = source.ZacExVarData.DateTimeRunStart;
+            this.ZacExVarData.DateTimeRunEnd = source.ZacExVarData.DateTimeRunEnd;
+            this.ZacExVarData.OutputTimeStep = source.ZacExVarData.OutputTimeStep;
 
-            this.ZacExVarData.FlowVelocity = _zacDat.ZacExVarData.FlowVelocity;
-            this.ZacExVarData.ConcInlet = _zacDat.ZacExVarData.ConcInlet;
-            this.ZacExVarData.ConcCl = _zacDat.ZacExVarData.ConcCl;
-            this.ZacExVarData.ElapsedTime = new double[_zacDat.ZacExVarData.ElapsedTime.Length];
-            this.ZacExVarData.ChkElapsedTime = new bool[_zacDat.ZacExVarData.ChkElapsedTime.Length];
-            this.ZacExVarData.FlagOut = new int[_zacDat.ZacExVarData.FlagOut.Length];
-            this.ZacExVarData.HistoryFile = _zacDat.ZacExVarData.HistoryFile;
+            this.ZacExVarData.FlowVelocity = source.ZacExVarData.FlowVelocity;
+            this.ZacExVarData.ConcInlet = source.ZacExVarData.ConcInlet;
+            this.ZacExVarData.ConcCl = source.ZacExVarData.ConcCl;
+            this.ZacExVarData.ElapsedTime = new double[source.ZacExVarData.ElapsedTime.Length];
+            this.ZacExVarData.ChkElapsedTime = new bool[source.ZacExVarData.ChkElapsedTime.Length];
+            this.ZacExVarData.FlagOut = new int[source.ZacExVarData.FlagOut.Length];
+            this.ZacExVarData.HistoryFile = source.ZacExVarData.HistoryFile;
 
             //値のセット
-            Array.Copy(_zacDat.ZacExVarData.ElapsedTime, this.ZacExVarData.ElapsedTime, _zacDat.ZacExVarData.ElapsedTime.Length);
-            Array.Copy(_zacDat.ZacExVarData.ChkElapsedTime, this.ZacExVarData.ChkElapsedTime, _zacDat.ZacExVarData.ChkElapsedTime.Length);
-            Array.Copy(_zacDat.ZacExVarData.FlagOut, this.ZacExVarData.FlagOut, _zacDat.ZacExVarData.FlagOut.Length);
+            Array.Copy(source.ZacExVarData.ElapsedTime, this.ZacExVarData.ElapsedTime, source.ZacExVarData.ElapsedTime.Length);
+            Array.Copy(source.ZacExVarData.ChkElapsedTime, this.ZacExVarData.ChkElapsedTime, source.ZacExVarData.ChkElapsedTime.Length);
+            Array.Copy(source.ZacExVarData.FlagOut, this.ZacExVarData.FlagOut, source.ZacExVarData.FlagOut.Length);
 
             //出力カラム毎のパラメータ
-            int numberColumn = _zacDat.NumberLinkedColumns;
+            int numberColumn = source.NumberLinkedColumns;
             this.ZacInVarData = new ZacInVar[numberColumn];
 
-            Array.Copy(_zacDat.ZacInVarData, this.ZacInVarData, numberColumn);
+            Array.Copy(source.ZacInVarData, this.ZacInVarData, numberColumn);
         }
 
 
