@@ -171,7 +171,7 @@ namespace ZacCe
 			{
 				foreach (string[] items in exchange)
 				{
-					ZacVar tmp = new ZacVar();
+					ZacVar zacVar = new ZacVar();
 					int i = 0;
 					while (i < items.Length)
 					{
@@ -180,35 +180,35 @@ namespace ZacCe
 						//終了日時
 						DateTime dtEnd = DateTime.Parse(items[++i]);
 
-						tmp.ZacExVarData.DateTimeRunStart = dtStart.ToString(CommonConstants.DATE_TIME_FORMAT);
-						tmp.ZacExVarData.DateTimeRunEnd = dtEnd.ToString(CommonConstants.DATE_TIME_FORMAT);
+						zacVar.ZacExVarData.DateTimeRunStart = dtStart.ToString(CommonConstants.DATE_TIME_FORMAT);
+						zacVar.ZacExVarData.DateTimeRunEnd = dtEnd.ToString(CommonConstants.DATE_TIME_FORMAT);
 
 						// 通水速度
-						tmp.ZacExVarData.FlowVelocity = double.Parse(items[++i]);
+						zacVar.ZacExVarData.FlowVelocity = double.Parse(items[++i]);
 						// 流入濃度
-						tmp.ZacExVarData.ConcInlet = _zacDat.Convert_ppm2mgPml(double.Parse(items[++i]));
+						zacVar.ZacExVarData.ConcInlet = _zacDat.Convert_ppm2mgPml(double.Parse(items[++i]));
 						// 塩化物イオン濃度
-						tmp.ZacExVarData.ConcCl = double.Parse(items[++i]);
-						tmp.ZacExVarData.HistoryFile = "dummy";
-						tmp.ZacExVarData.OutputTimeStep = _zacDat.ZacVarData[0].ZacExVarData.OutputTimeStep;
+						zacVar.ZacExVarData.ConcCl = double.Parse(items[++i]);
+						zacVar.ZacExVarData.HistoryFile = "dummy";
+						zacVar.ZacExVarData.OutputTimeStep = _zacDat.ZacVarData[0].ZacExVarData.OutputTimeStep;
 
 						int lineCol = items.Length - i - 1;
-						tmp.NameLinkedColumn = new String[lineCol];
-						tmp.IndexLinkedColumn = new int[lineCol];
-						tmp.NumberLinkedColumns = lineCol;
+						zacVar.NameLinkedColumn = new String[lineCol];
+						zacVar.IndexLinkedColumn = new int[lineCol];
+						zacVar.NumberLinkedColumns = lineCol;
 						i++;
 
 						int j = 0;
 						while (i < items.Length)
 						{
-							tmp.NameLinkedColumn[j] = items[i];
-							if (columnName2Indextbl.ContainsKey(tmp.NameLinkedColumn[j]))
+							zacVar.NameLinkedColumn[j] = items[i];
+							if (columnName2Indextbl.ContainsKey(zacVar.NameLinkedColumn[j]))
 							{
-								tmp.IndexLinkedColumn[j] = columnName2Indextbl[tmp.NameLinkedColumn[j]];
+								zacVar.IndexLinkedColumn[j] = columnName2Indextbl[zacVar.NameLinkedColumn[j]];
 							}
 							else
 							{
-								MessageBox.Show("カラム名 : " + tmp.NameLinkedColumn[j] + " が入力ファイルに見つかりませんでした。\n入力ファイルおよびカラム交換ファイルを見直してください。"
+								MessageBox.Show("カラム名 : " + zacVar.NameLinkedColumn[j] + " が入力ファイルに見つかりませんでした。\n入力ファイルおよびカラム交換ファイルを見直してください。"
 									, "Fatal Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 								return;
 							}
@@ -222,25 +222,25 @@ namespace ZacCe
 							throw new Exception("カラム交換ファイルの開始日時<終了日時になっていません。");
 						}
 
-						double columnVolume = ts.TotalMinutes / (double)(_zacDat.ZacVarData[0].ZacExVarData.OutputTimeStep);
+						double timeStepMinutes = ts.TotalMinutes / _zacDat.ZacVarData[0].ZacExVarData.OutputTimeStep;
 
-						tmp.ZacExVarData.ElapsedTime = _zacDat.ElapsedTime(ts, columnVolume);
-						tmp.ZacExVarData.ChkElapsedTime = new bool[tmp.ZacExVarData.ElapsedTime.Length];
-						tmp.ZacExVarData.FlagOut = new int[tmp.ZacExVarData.ElapsedTime.Length];
-						for (int j2 = 0; j2 < tmp.ZacExVarData.ElapsedTime.Length; j2++)
+						zacVar.ZacExVarData.ElapsedTime = _zacDat.ElapsedTime(ts, timeStepMinutes);
+						zacVar.ZacExVarData.ChkElapsedTime = new bool[zacVar.ZacExVarData.ElapsedTime.Length];
+						zacVar.ZacExVarData.FlagOut = new int[zacVar.ZacExVarData.ElapsedTime.Length];
+						for (int j2 = 0; j2 < zacVar.ZacExVarData.ElapsedTime.Length; j2++)
 						{
-							tmp.ZacExVarData.ChkElapsedTime[j2] = true;
-							tmp.ZacExVarData.FlagOut[j2] = 1;
+							zacVar.ZacExVarData.ChkElapsedTime[j2] = true;
+							zacVar.ZacExVarData.FlagOut[j2] = 1;
 						}
 
-						tmp.ZacInVarData = new ZacInVar[tmp.NumberLinkedColumns];
-						for (int j2 = 0; j2 < tmp.ZacInVarData.Length; j2++)
+						zacVar.ZacInVarData = new ZacInVar[zacVar.NumberLinkedColumns];
+						for (int j2 = 0; j2 < zacVar.ZacInVarData.Length; j2++)
 						{
-							tmp.ZacInVarData[j2] = new ZacInVar();
-							CommonFunctions.copy_from_zac_fix_to_ZacInVarData(nameIndex[tmp.NameLinkedColumn[j2]], tmp.ZacInVarData[j2]);
+							zacVar.ZacInVarData[j2] = new ZacInVar();
+							CommonFunctions.copy_from_zac_fix_to_ZacInVarData(nameIndex[zacVar.NameLinkedColumn[j2]], zacVar.ZacInVarData[j2]);
 						}
 					}
-					listZacVar.Add(tmp);
+					listZacVar.Add(zacVar);
 				}
 			}
 			catch (Exception ex)
@@ -380,24 +380,24 @@ namespace ZacCe
 		/// <summary>
 		/// ZACからの情報を保持してcsvファイルを作成する
 		/// </summary>
-		/// <param name="_zacDat"> ZAC-CE情報のインスタンス</param>
-		private static void CreateCsv(ZacData _zacDat)
+		/// <param name="zacDat"> ZAC-CE情報のインスタンス</param>
+		private static void CreateCsv(ZacData zacDat)
 		{
-			CommonFunctions.create_csv_for_zac_objects(_zacDat);
+			CommonFunctions.create_csv_for_zac_objects(zacDat);
 		}
 
 		/// <summary>
 		/// 時間依存パラメータファイルからZAC-CE情報に取り込む
 		/// </summary>
-		/// <param name="_zacDat"> ZAC-CE情報のインスタンス</param>
-		public static void Import(ZacData _zacDat)
+		/// <param name="zacDat"> ZAC-CE情報のインスタンス</param>
+		public static void Import(ZacData zacDat)
 		{
 			bool flg = false;
-			List<ZacVar> _listZacVar = new List<ZacVar>();	
+			List<ZacVar> listZacVar = new List<ZacVar>();	
 			StreamReader fread = null;
 			try
 			{
-				fread = new StreamReader(_zacDat.TempCsvFileName, System.Text.Encoding.Default);
+				fread = new StreamReader(zacDat.TempCsvFileName, System.Text.Encoding.Default);
 
 				string inData = null;
 				while ((inData = fread.ReadLine()) != null)
@@ -418,8 +418,7 @@ namespace ZacCe
 					zacVar.ZacExVarData.DateTimeRunEnd = values[columnIndex++].Trim();
 					DateTime dtE = DateTime.Parse(zacVar.ZacExVarData.DateTimeRunEnd);
 
-					int tmpOut = int.Parse(values[columnIndex++]);
-					zacVar.ZacExVarData.OutputTimeStep = tmpOut;
+					zacVar.ZacExVarData.OutputTimeStep = int.Parse(values[columnIndex++]);
 					
 					TimeSpan ts = dtE - dtS;
 					if (ts.TotalMinutes <= 0.0)
@@ -427,12 +426,12 @@ namespace ZacCe
 						throw new Exception("カラム交換ファイルの開始日時<終了日時になっていません。");
 					}
 
-					double columnVolume = ts.TotalMinutes / (double)(zacVar.ZacExVarData.OutputTimeStep);
+					double timeStepMinutes = ts.TotalMinutes / zacVar.ZacExVarData.OutputTimeStep;
 
-					zacVar.ZacExVarData.ElapsedTime = _zacDat.ElapsedTime(ts, columnVolume);
+					zacVar.ZacExVarData.ElapsedTime = zacDat.ElapsedTime(ts, timeStepMinutes);
 
 					zacVar.ZacExVarData.FlowVelocity = double.Parse(values[columnIndex++].Trim());
-					zacVar.ZacExVarData.ConcInlet = _zacDat.Convert_ppm2mgPml(double.Parse(values[columnIndex++].Trim()));
+					zacVar.ZacExVarData.ConcInlet = zacDat.Convert_ppm2mgPml(double.Parse(values[columnIndex++].Trim()));
 					zacVar.ZacExVarData.ConcCl = double.Parse(values[columnIndex++].Trim());
 					zacVar.NumberLinkedColumns = int.Parse(values[columnIndex++]);
 
@@ -446,9 +445,9 @@ namespace ZacCe
 					for (int j = 0; j < zacVar.NameLinkedColumn.Length; j++)
 					{
 						int tmpColumnID = -1;
-						for (int i = 0; i < _zacDat.ColumnName.Length; i++)
+						for (int i = 0; i < zacDat.ColumnName.Length; i++)
 						{
-							if (zacVar.NameLinkedColumn[j] == _zacDat.ColumnName[i])
+							if (zacVar.NameLinkedColumn[j] == zacDat.ColumnName[i])
 							{
 								tmpColumnID = i;
 								break;
@@ -485,7 +484,7 @@ namespace ZacCe
 						zacVar.ZacInVarData[j].Kd_B = double.Parse(values[columnIndex++].Trim());
 						
 					}
-					_listZacVar.Add(zacVar);
+					listZacVar.Add(zacVar);
 				}
 				flg = true;
 			}
@@ -500,15 +499,15 @@ namespace ZacCe
 			if (flg)
 			{
 				List<ZacVar> newZacVar = new List<ZacVar> { };
-				for (int i = 0; i < _listZacVar.Count; i++)
+				for (int i = 0; i < listZacVar.Count; i++)
 				{
 					ZacVar zacVar = new ZacVar();
 					zacVar.ZacExVarData = new ZacExVar();
 					
-					zacVar.ZacExVarData.DateTimeRunStart = _listZacVar[i].ZacExVarData.DateTimeRunStart;
-					zacVar.ZacExVarData.DateTimeRunEnd = _listZacVar[i].ZacExVarData.DateTimeRunEnd;
-					zacVar.ZacExVarData.ElapsedTime = _listZacVar[i].ZacExVarData.ElapsedTime;
-					zacVar.ZacExVarData.OutputTimeStep = _listZacVar[i].ZacExVarData.OutputTimeStep;
+					zacVar.ZacExVarData.DateTimeRunStart = listZacVar[i].ZacExVarData.DateTimeRunStart;
+					zacVar.ZacExVarData.DateTimeRunEnd = listZacVar[i].ZacExVarData.DateTimeRunEnd;
+					zacVar.ZacExVarData.ElapsedTime = listZacVar[i].ZacExVarData.ElapsedTime;
+					zacVar.ZacExVarData.OutputTimeStep = listZacVar[i].ZacExVarData.OutputTimeStep;
 
 					int l = zacVar.ZacExVarData.ElapsedTime.Length;
 					zacVar.ZacExVarData.ChkElapsedTime = new bool[l];
@@ -520,21 +519,21 @@ namespace ZacCe
 					}
 					zacVar.ZacExVarData.HistoryFile = "dummy";
 					
-					zacVar.ZacExVarData.ConcInlet = _listZacVar[i].ZacExVarData.ConcInlet;
-					zacVar.ZacExVarData.FlowVelocity = _listZacVar[i].ZacExVarData.FlowVelocity;
-					zacVar.ZacExVarData.ConcCl = _listZacVar[i].ZacExVarData.ConcCl;
+					zacVar.ZacExVarData.ConcInlet = listZacVar[i].ZacExVarData.ConcInlet;
+					zacVar.ZacExVarData.FlowVelocity = listZacVar[i].ZacExVarData.FlowVelocity;
+					zacVar.ZacExVarData.ConcCl = listZacVar[i].ZacExVarData.ConcCl;
 
-					zacVar.NumberLinkedColumns = _listZacVar[i].NameLinkedColumn.Length;
+					zacVar.NumberLinkedColumns = listZacVar[i].NameLinkedColumn.Length;
 					
 					zacVar.NameLinkedColumn = new String[zacVar.NumberLinkedColumns];
 					zacVar.IndexLinkedColumn = new int[zacVar.NumberLinkedColumns];
 					for (int j = 0; j < zacVar.NumberLinkedColumns; j++)
 					{
-						zacVar.NameLinkedColumn[j] = _listZacVar[i].NameLinkedColumn[j];
+						zacVar.NameLinkedColumn[j] = listZacVar[i].NameLinkedColumn[j];
 						zacVar.IndexLinkedColumn[j] = -1;
-						for (int k = 0; k < _zacDat.ColumnName.Length; k++)
+						for (int k = 0; k < zacDat.ColumnName.Length; k++)
 						{
-							if (zacVar.NameLinkedColumn[j] == _zacDat.ColumnName[k])
+							if (zacVar.NameLinkedColumn[j] == zacDat.ColumnName[k])
 							{
 								zacVar.IndexLinkedColumn[j] = k;
 								break;
@@ -543,30 +542,30 @@ namespace ZacCe
 					}
 
 
-					zacVar.ZacInVarData = new ZacInVar[_listZacVar[i].NumberLinkedColumns];
-					for (int j = 0; j < _listZacVar[i].NumberLinkedColumns; j++)
+					zacVar.ZacInVarData = new ZacInVar[listZacVar[i].NumberLinkedColumns];
+					for (int j = 0; j < listZacVar[i].NumberLinkedColumns; j++)
 					{
 						zacVar.ZacInVarData[j] = new ZacInVar();
 
-						zacVar.ZacInVarData[j].InitialValue = _listZacVar[i].ZacInVarData[j].InitialValue;
-						zacVar.ZacInVarData[j].DiffusivityCol = _listZacVar[i].ZacInVarData[j].DiffusivityCol;
-						zacVar.ZacInVarData[j].DiffusivityPar = _listZacVar[i].ZacInVarData[j].DiffusivityPar;
-						zacVar.ZacInVarData[j].FlagFilm = _listZacVar[i].ZacInVarData[j].FlagFilm;
-						zacVar.ZacInVarData[j].FilmTransferPar = _listZacVar[i].ZacInVarData[j].FilmTransferPar;
-						zacVar.ZacInVarData[j].FilmA = _listZacVar[i].ZacInVarData[j].FilmA;
-						zacVar.ZacInVarData[j].FilmB = _listZacVar[i].ZacInVarData[j].FilmB;
-						zacVar.ZacInVarData[j].FlagAdsorption = _listZacVar[i].ZacInVarData[j].FlagAdsorption;
-						zacVar.ZacInVarData[j].HybridA = _listZacVar[i].ZacInVarData[j].HybridA;
-						zacVar.ZacInVarData[j].HybridB = _listZacVar[i].ZacInVarData[j].HybridB;
-						zacVar.ZacInVarData[j].HybridMa = _listZacVar[i].ZacInVarData[j].HybridMa;
-						zacVar.ZacInVarData[j].HybridMb = _listZacVar[i].ZacInVarData[j].HybridMb;
-						zacVar.ZacInVarData[j].HybridBeta = _listZacVar[i].ZacInVarData[j].HybridBeta;
-						zacVar.ZacInVarData[j].Kd_A = _listZacVar[i].ZacInVarData[j].Kd_A;
-						zacVar.ZacInVarData[j].Kd_B = _listZacVar[i].ZacInVarData[j].Kd_B;
+						zacVar.ZacInVarData[j].InitialValue = listZacVar[i].ZacInVarData[j].InitialValue;
+						zacVar.ZacInVarData[j].DiffusivityCol = listZacVar[i].ZacInVarData[j].DiffusivityCol;
+						zacVar.ZacInVarData[j].DiffusivityPar = listZacVar[i].ZacInVarData[j].DiffusivityPar;
+						zacVar.ZacInVarData[j].FlagFilm = listZacVar[i].ZacInVarData[j].FlagFilm;
+						zacVar.ZacInVarData[j].FilmTransferPar = listZacVar[i].ZacInVarData[j].FilmTransferPar;
+						zacVar.ZacInVarData[j].FilmA = listZacVar[i].ZacInVarData[j].FilmA;
+						zacVar.ZacInVarData[j].FilmB = listZacVar[i].ZacInVarData[j].FilmB;
+						zacVar.ZacInVarData[j].FlagAdsorption = listZacVar[i].ZacInVarData[j].FlagAdsorption;
+						zacVar.ZacInVarData[j].HybridA = listZacVar[i].ZacInVarData[j].HybridA;
+						zacVar.ZacInVarData[j].HybridB = listZacVar[i].ZacInVarData[j].HybridB;
+						zacVar.ZacInVarData[j].HybridMa = listZacVar[i].ZacInVarData[j].HybridMa;
+						zacVar.ZacInVarData[j].HybridMb = listZacVar[i].ZacInVarData[j].HybridMb;
+						zacVar.ZacInVarData[j].HybridBeta = listZacVar[i].ZacInVarData[j].HybridBeta;
+						zacVar.ZacInVarData[j].Kd_A = listZacVar[i].ZacInVarData[j].Kd_A;
+						zacVar.ZacInVarData[j].Kd_B = listZacVar[i].ZacInVarData[j].Kd_B;
 					}
 					newZacVar.Add(zacVar);
 				}
-				_zacDat.ZacVarData = newZacVar;
+				zacDat.ZacVarData = newZacVar;
 			}
 		}
 		#endregion
