@@ -7,8 +7,8 @@ namespace ZacCe
 {
     public partial class ZacDataForm : Form
     {
-        private const string MesPlu = "0より大きい実数値を入力してください。";
-        private const string MesRea = "実数値を入力してください。";
+        private const string MessagePositive = "0より大きい実数値を入力してください。";
+        private const string MessageReal = "実数値を入力してください。";
 
         /// <summary>実行No.</summary>
         private int noRun;
@@ -152,9 +152,9 @@ namespace ZacCe
 
             txtHybridA.Text = _zacDat.ZacVarData[noRun - 1].ZacInVarData[iColumn2].HybridA.ToString();
             txtHybridB.Text = _zacDat.ZacVarData[noRun - 1].ZacInVarData[iColumn2].HybridB.ToString();
-            txtHybridMa.Text = _zacDat.ZacVarData[noRun - 1].ZacInVarData[iColumn2].HybridMa.ToString(); ;
-            txtHybridMb.Text = _zacDat.ZacVarData[noRun - 1].ZacInVarData[iColumn2].HybridMb.ToString(); ;
-            txtHybridBeta.Text = _zacDat.ZacVarData[noRun - 1].ZacInVarData[iColumn2].HybridBeta.ToString(); ;
+            txtHybridMa.Text = _zacDat.ZacVarData[noRun - 1].ZacInVarData[iColumn2].HybridMa.ToString();
+            txtHybridMb.Text = _zacDat.ZacVarData[noRun - 1].ZacInVarData[iColumn2].HybridMb.ToString();
+            txtHybridBeta.Text = _zacDat.ZacVarData[noRun - 1].ZacInVarData[iColumn2].HybridBeta.ToString();
 
             double kdA = _zacDat.ZacVarData[noRun - 1].ZacInVarData[iColumn2].Kd_A;
             double kdB = _zacDat.ZacVarData[noRun - 1].ZacInVarData[iColumn2].Kd_B;
@@ -277,7 +277,7 @@ namespace ZacCe
                 }
                 else
                 {
-                    MessageBox.Show(this, MesPlu,
+                    MessageBox.Show(this, MessagePositive,
                         "カラム拡散係数のエラー", MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                     e.Cancel = true;
@@ -285,7 +285,7 @@ namespace ZacCe
             }
             else
             {
-                MessageBox.Show(this, MesPlu,
+                MessageBox.Show(this, MessagePositive,
                     "カラム拡散係数のエラー", MessageBoxButtons.OK,
                     MessageBoxIcon.Error);
                 e.Cancel = true;
@@ -305,7 +305,7 @@ namespace ZacCe
                 }
                 else
                 {
-                    MessageBox.Show(this, MesPlu,
+                    MessageBox.Show(this, MessagePositive,
                         "吸着粒子拡散係数のエラー", MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                     e.Cancel = true;
@@ -313,7 +313,7 @@ namespace ZacCe
             }
             else
             {
-                MessageBox.Show(this, MesPlu,
+                MessageBox.Show(this, MessagePositive,
                     "吸着粒子拡散係数のエラー", MessageBoxButtons.OK,
                     MessageBoxIcon.Error);
                 e.Cancel = true;
@@ -333,7 +333,7 @@ namespace ZacCe
                 }
                 else
                 {
-                    MessageBox.Show(this, MesPlu,
+                    MessageBox.Show(this, MessagePositive,
                         "膜移行係数のエラー", MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                     e.Cancel = true;
@@ -341,7 +341,7 @@ namespace ZacCe
             }
             else
             {
-                MessageBox.Show(this, MesPlu,
+                MessageBox.Show(this, MessagePositive,
                     "膜移行係数のエラー", MessageBoxButtons.OK,
                     MessageBoxIcon.Error);
                 e.Cancel = true;
@@ -378,7 +378,7 @@ namespace ZacCe
                 }
                 else
                 {
-                    MessageBox.Show(this, MesRea,
+                    MessageBox.Show(this, MessageReal,
                         "膜移行係数の係数aのエラー", MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                     e.Cancel = true;
@@ -416,7 +416,7 @@ namespace ZacCe
                 }
                 else
                 {
-                    MessageBox.Show(this, MesRea,
+                    MessageBox.Show(this, MessageReal,
                         "膜移行係数の係数bのエラー", MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                     e.Cancel = true;
@@ -437,7 +437,7 @@ namespace ZacCe
                 }
                 else
                 {
-                    MessageBox.Show(this, MesRea,
+                    MessageBox.Show(this, MessageReal,
                         "ハイブリッド式の係数aのエラー", MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                     e.Cancel = true;
@@ -458,7 +458,7 @@ namespace ZacCe
                 }
                 else
                 {
-                    MessageBox.Show(this, MesRea,
+                    MessageBox.Show(this, MessageReal,
                         "ハイブリッド式の係数bのエラー", MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                     e.Cancel = true;
@@ -479,7 +479,7 @@ namespace ZacCe
                 }
                 else
                 {
-                    MessageBox.Show(this, MesRea,
+                    MessageBox.Show(this, MessageReal,
                         "ハイブリッド式の係数Maのエラー", MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                     e.Cancel = true;
@@ -500,7 +500,7 @@ namespace ZacCe
                 }
                 else
                 {
-                    MessageBox.Show(this, MesRea,
+                    MessageBox.Show(this, MessageReal,
                         "ハイブリッド式の係数Mbのエラー", MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                     e.Cancel = true;
@@ -521,7 +521,7 @@ namespace ZacCe
                 }
                 else
                 {
-                    MessageBox.Show(this, MesRea,
+                    MessageBox.Show(this, MessageReal,
                         "ハイブリッド式の係数betaのエラー", MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                     e.Cancel = true;
@@ -557,7 +557,7 @@ namespace ZacCe
                 }
                 else
                 {
-                    MessageBox.Show(this, MesRea,
+                    MessageBox.Show(this, MessageReal,
                         "分配係数の係数aのエラー", MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                     e.Cancel = true;
@@ -593,7 +593,7 @@ namespace ZacCe
                 }
                 else
                 {
-                    MessageBox.Show(this, MesRea,
+                    MessageBox.Show(this, MessageReal,
                         "分配係数の係数bのエラー", MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                     e.Cancel = true;
