@@ -17,7 +17,7 @@ namespace ZacCe
         /// </summary>
         /// <param name="targetDir">出力先のパス，最後は\</param>
         /// <param name="iRun">0から数え上げるかな</param>
-        public void OutXslxZac(string targetDir, int iRun)
+        public void OutXlsxZac(string targetDir, int iRun)
         {
             string strCalcName = "zac" + iRun.ToString("D4");
             string fileName = strCalcName + ".xlsx";
@@ -65,40 +65,40 @@ namespace ZacCe
                 
                 foreach (string strFile in colFiles)
                 {
-                    double firstColumnTime;
-                    string[] firstColumnName;
-                    DataTable[] firstColumns;
-                    this.GetZacConcColumns(strFile, out firstColumnTime, out firstColumnName, out firstColumns);
-                    Times.Add(firstColumnTime);
-                    namesCol.Add( firstColumnName);
-                    h_sheet.Cells[i, j, i, j].Value = firstColumnTime;
-                    int[] iRows = new int[firstColumnName.Length];
-                    int[] iRowAll = new int[firstColumnName.Length];
-                    for (int k = 0; k < firstColumnName.Length; k++)
+                    double columnTime;
+                    string[] nameColumns;
+                    DataTable[] concColumns;
+                    this.GetZacConcColumns(strFile, out columnTime, out nameColumns, out concColumns);
+                    Times.Add(columnTime);
+                    namesCol.Add( nameColumns);
+                    h_sheet.Cells[i, j, i, j].Value = columnTime;
+                    int[] iRows = new int[nameColumns.Length];
+                    int[] iRowAll = new int[nameColumns.Length];
+                    for (int k = 0; k < nameColumns.Length; k++)
                     {
                         //シート作成
                         i++;
-                        h_sheet.Cells[i, j, i, j].Value = firstColumnName[k];
+                        h_sheet.Cells[i, j, i, j].Value = nameColumns[k];
                         string addDataT = h_sheet.Cells[i, (j + 1), i, (j + 1)].Address;
-                        h_sheet.Cells[addDataT].LoadFromDataTable(firstColumns[k], true);
-                        int jj = j + firstColumns[k].Columns.Count + 1;
+                        h_sheet.Cells[addDataT].LoadFromDataTable(concColumns[k], true);
+                        int jj = j + concColumns[k].Columns.Count + 1;
                         h_sheet.Cells[i, jj, i, jj].Value = "Cs濃度[mg-Cs/ml-充填層]";
-                        for (int n = 1; n <= firstColumns[k].Rows.Count; n++)
+                        for (int n = 1; n <= concColumns[k].Rows.Count; n++)
                         {
                             addDataT = h_sheet.Cells[i + n, jj - 1, i + n, jj - 1].Address;
                             h_sheet.Cells[i + n, jj, i + n, jj].Formula = addDataT + "*(1-B1)*B2/((1-B3)*B4)";
                         }
-                        using (ExcelRange rng = h_sheet.Cells[i + 1, j + 2, i + 1 + firstColumns[k].Rows.Count, jj])
+                        using (ExcelRange rng = h_sheet.Cells[i + 1, j + 2, i + 1 + concColumns[k].Rows.Count, jj])
                         {
                             rng.Style.Numberformat.Format = "0.00E+###";
                         }
                         iRows[k] = i + 1;
-                        iRowAll[k] = firstColumns[k].Rows.Count;
-                        i += firstColumns[k].Rows.Count;
+                        iRowAll[k] = concColumns[k].Rows.Count;
+                        i += concColumns[k].Rows.Count;
                     }
                     int firstY = j + 1;
                     i = 1;
-                    j += firstColumns[0].Columns.Count + 2; //２つ書いてあるのは，次の行が空白ライン用の意味
+                    j += concColumns[0].Columns.Count + 2; //２つ書いてあるのは，次の行が空白ライン用の意味
                     startRows.Add(iRows);
                     LenRows.Add(iRowAll);
                     locColums.Add(firstY);
@@ -300,7 +300,7 @@ namespace ZacCe
         /// OutPutXSLXのヘッダーファイルは上にあるやつ。これは，まとめて出力を行うやつ
         /// </summary>
         /// <param name="targetDir">出力先のパス，最後は\</param>
-        public void OutXslxAgg(string targetDir)
+        public void OutXlsxAgg(string targetDir)
         {
             //まずはBTC
             string fileName = "breakthrough.xlsx";

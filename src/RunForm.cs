@@ -6,8 +6,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 
-using System.Runtime.CompilerServices;
-
 namespace ZacCe
 {
   public partial class RunForm : Form
@@ -107,9 +105,9 @@ namespace ZacCe
       var outExcel = new OutExcel();
       for (int iRun = 1; iRun <= arg; iRun++)
       {
-        outExcel.OutXslxZac(_zacDat.OutputDir, iRun);
+        outExcel.OutXlsxZac(_zacDat.OutputDir, iRun);
       }
-      outExcel.OutXslxAgg(_zacDat.OutputDir);
+      outExcel.OutXlsxAgg(_zacDat.OutputDir);
 
       bw.ReportProgress(arg + 2);
 
@@ -444,12 +442,12 @@ namespace ZacCe
           for (int iVar = 0; iVar < numVarZac; iVar++)
           {
             line = sr.ReadLine();
-            string[] tokenn = line.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
-            nameVarZac[iVar] = tokenn[0];
-            numColPar[iVar] = int.Parse(tokenn[1]);
-            numColZone[iVar] = int.Parse(tokenn[2]);
-            numParZone[iVar] = int.Parse(tokenn[3]);
-            lenCol[iVar] = tokenn[4];
+            string[] tokens = line.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
+            nameVarZac[iVar] = tokens[0];
+            numColPar[iVar] = int.Parse(tokens[1]);
+            numColZone[iVar] = int.Parse(tokens[2]);
+            numParZone[iVar] = int.Parse(tokens[3]);
+            lenCol[iVar] = tokens[4];
 
             line = sr.ReadLine();
             numPts[iVar] = int.Parse(line.Trim());
@@ -458,12 +456,12 @@ namespace ZacCe
             int iFin = 0;
             while ((line = sr.ReadLine()) != null)
             {
-              string[] tokeng = line.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
-              iFin = iFin+tokeng.Length;
+              string[] zoneTokens = line.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
+              iFin = iFin+zoneTokens.Length;
               int jj = -1;
               for(int i=iStart;i<iFin;i++){
                 jj = jj + 1;
-                zone[iVar][i] = tokeng[jj];
+                zone[iVar][i] = zoneTokens[jj];
               }
               iStart = iFin;
               if (iFin >=numPts[iVar]){
@@ -478,12 +476,12 @@ namespace ZacCe
             iFin = 0;
             while ((line = sr.ReadLine()) != null)
             {
-              string[] tokenh = line.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
-              iFin = iFin+tokenh.Length;
+              string[] nodeTokens = line.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
+              iFin = iFin+nodeTokens.Length;
               int jj = -1;
               for(int i=iStart;i<iFin;i++){
                 jj = jj + 1;
-                nodes[iVar][i] = tokenh[jj];
+                nodes[iVar][i] = nodeTokens[jj];
               }
               iStart = iFin;
               if (iFin >=numNodes[iVar]){
@@ -508,19 +506,18 @@ namespace ZacCe
               gc[iVar][iVarPos] = new string[numNodes[iVar]];
               gp[iVar][iVarPos] = new string[numNodes[iVar]];
               line = sr.ReadLine();
-              string[] tokeni = line.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
-              col[iVar][iVarPos] = tokeni[0];
-              int tmp = 0;
+              string[] tokens = line.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
+              col[iVar][iVarPos] = tokens[0];
+              int iToken = 0;
               for (int id = 0; id < numNodes[iVar]; id++)
               {
-                tmp++;
-                gc[iVar][iVarPos][id] = tokeni[tmp];
+                iToken++;
+                gc[iVar][iVarPos][id] = tokens[iToken];
               }
-              int tmpp = tmp;
               for (int id = 0; id < numNodes[iVar]; id++)
               {
-                tmpp++;
-                gp[iVar][iVarPos][id] = tokeni[tmpp];
+                iToken++;
+                gp[iVar][iVarPos][id] = tokens[iToken];
               }
             }
           }
@@ -729,7 +726,7 @@ namespace ZacCe
       var fileOut = new StringBuilder(this._zacDat.OutputDir);
       fileOut.Append(Path.DirectorySeparatorChar + "zac");
       fileOut.Append(iRun.ToString("D4"));
-      fileOut.Append(Path.DirectorySeparatorChar + "zac.out");
+      fileOut.Append(Path.DirectorySeparatorChar + OutZac);
 
       if (!File.Exists(fileOut.ToString()))
       {

@@ -50,9 +50,9 @@ namespace ZacCe.Tests
                 TestData.Call(form, "AggregateResult");
             }
             var outExcel = new OutExcel();
-            outExcel.OutXslxZac(zacDat.OutputDir, 1);
-            outExcel.OutXslxZac(zacDat.OutputDir, 2);
-            outExcel.OutXslxAgg(zacDat.OutputDir);
+            outExcel.OutXlsxZac(zacDat.OutputDir, 1);
+            outExcel.OutXlsxZac(zacDat.OutputDir, 2);
+            outExcel.OutXlsxAgg(zacDat.OutputDir);
             CommonFunctions.find_removed_columns_and_generate_csv(zacDat.OutputDir, zacDat.TempCsvFileName);
 
             // 集約: Runの出力時間 60, 120 と 30, 60 が通しの時間 60, 120, 150, 180 になる
